@@ -65,10 +65,10 @@ public class Menu_EventPromotionPopup : MonoBehaviour {
 
     private void ShowEventTexture(EventCompany current_event)
     {
-        _texture_event.mainTexture = Resources.Load(GetTextruePath(current_event)) as Texture2D;
+        _texture_event.mainTexture = Resources.Load(GetTexturePath(current_event)) as Texture2D;
     }
 
-    private string GetTextruePath(EventCompany current_event)
+    private string GetTexturePath(EventCompany current_event)
     {
         switch (current_event)
         {
