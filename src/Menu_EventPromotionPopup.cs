@@ -87,7 +87,7 @@ public class Menu_EventPromotionPopup : MonoBehaviour {
     /// Returns a store package id, not a full URL; OnClick_MoveToEventWebPage builds the store link
     /// from it.
     /// </summary>
-    private string GetURLForEvent(EventCompany current_event)
+    private string GetBundleIdentifierForEvent(EventCompany current_event)
     {
         switch (current_event)
         {
@@ -138,7 +138,7 @@ public class Menu_EventPromotionPopup : MonoBehaviour {
 
 	public void OnClick_MoveToEventWebPage()
     {
-        string bundle_identifier = GetURLForEvent(_current_event);
+        string bundle_identifier = GetBundleIdentifierForEvent(_current_event);
 
         Action open_market_intent = () =>
         {
