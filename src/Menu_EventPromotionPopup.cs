@@ -58,8 +58,7 @@ public class Menu_EventPromotionPopup : MonoBehaviour {
         // Random.Range with int arguments excludes the upper bound, so this yields 0, 1 or 2,
         // which cast to Dreamplay, GolfTrix and Bloomy2; None (-1) is never picked. A new company
         // needs this bound raised to match.
-        int random_value = UnityEngine.Random.Range(0, 3);
-        _current_event = (EventCompany)random_value;
+        _current_event = (EventCompany)UnityEngine.Random.Range(0, 3);
         ShowEventTexture(_current_event);
     }
 
